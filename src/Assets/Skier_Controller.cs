@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class skier : MonoBehaviour {
+
+    // Use this for initialization
+    void Start () {
+
+	}
+
+	// Update is called once per frame
+	void Update () {
+		if( gameObject.tag == "Player")
+		{
+			MeshCollider frostyCollider = gameObject.GetComponent<MeshCollider>(); 
+			frostyCollider.enabled = false;
+			CapsuleCollider characterCollider = gameObject.GetComponent<CapsuleCollider>(); 
+			characterCollider.enabled = true;
+		}
+	}
+}
