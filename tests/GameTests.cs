@@ -74,7 +74,7 @@ public class GameTests {
 
 	[Fact]
 	public void PassingTheBoundaryAddsChunksAfterAndBelowAndDropsTheOldest() {
-		Program.LayOut("Skier_Prefab");
+		Program.LayOut("Skier_Prefab").transform.position = new Vector3(0, 0, 5);
 		Engine.HoldAxis("Vertical", 1);
 		var log = Play(300);
 		var ids = Regex.Matches(log, "Generated chunk with id: (.+)").Select(m => m.Groups[1].Value).ToList();

@@ -16,10 +16,10 @@ public class gamecontroller_script : MonoBehaviour {
 		BoxCollider chunkBoundary = GameObject.Find("MainPlane").GetComponent<BoxCollider>();
 		chunkBoundaryVector = chunkBoundary.bounds.size;
 		Debug.Log("ait" + chunkBoundaryVector);
-		CheckPosition();
 		chunkBoundaryZ = GameObject.Find("MainPlane").GetComponent<Transform>().position[2]-(chunkBoundaryVector[0]*2);
 		Debug.Log(chunkBoundaryZ);
 		allChunks= Resources.LoadAll("Prefabs/Chunks");
+		CheckPosition();
 	}
 	
 	// Update is called once per frame
