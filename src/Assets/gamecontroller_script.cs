@@ -38,7 +38,7 @@ public class gamecontroller_script : MonoBehaviour {
 
 		CheckPosition();
 	}
-	public int GenerateTerrainChunk(Object temp){
+	public int GenerateTerrainChunk(Object chunkPrefab){
 		//find and get chunk
 		GameObject lastInLiveChunksObject = GameObject.Find(liveChunks[liveChunks.Count-1]);
 		Transform lastInLiveChunksPosition = lastInLiveChunksObject.GetComponent<Transform>();
@@ -48,9 +48,9 @@ public class gamecontroller_script : MonoBehaviour {
 		var chunkId = 0;
 
 		//generate, name terrain, set position
-		var generatedChunkObject = (GameObject)temp;
-		var rotation = generatedChunkObject.GetComponent<Transform>().rotation;
-		var generatedChunk = Instantiate(temp,new Vector3(1000,1000,1000),rotation) as GameObject;
+		var prefabObject = (GameObject)chunkPrefab;
+		var rotation = prefabObject.GetComponent<Transform>().rotation;
+		var generatedChunk = Instantiate(chunkPrefab,new Vector3(1000,1000,1000),rotation) as GameObject;
 		chunkId=generatedChunk.GetInstanceID();
 		Debug.Log ("Generated chunk with id: "+ chunkId);
 		generatedChunk.name=chunkId.ToString();
@@ -61,15 +61,15 @@ public class gamecontroller_script : MonoBehaviour {
 		generatedChunkPosition.position=new Vector3(0,lastInLiveChunksY-lastInLiveChunksBoundary.bounds.size[1]*(0.5f)-generatedChunkBoundary.bounds.size[1]*(0.5f),lastInLiveChunksZ+lastInLiveChunksBoundary.bounds.size[2]*(0.5f)+generatedChunkBoundary.bounds.size[2]*(0.5f));
 		
 		//update zboundary
-		var chunkLenght = generatedChunkBoundary.bounds.size[2];
-		chunkBoundaryZ=chunkBoundaryZ+chunkLenght;
+		var chunkLength = generatedChunkBoundary.bounds.size[2];
+		chunkBoundaryZ=chunkBoundaryZ+chunkLength;
 		return chunkId;
 		
 	}
 
 	public void DestroyTerrainChunk(){
 		Debug.Log ("Destroyed chunk with id: "+liveChunks[0]);
-		Destroy(GameObject.Find((liveChunks[0]).ToString ()));
+		Destroy(GameObject.Find(liveChunks[0]));
 		liveChunks.Remove(liveChunks[0]);
 	}
 
