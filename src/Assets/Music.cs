@@ -11,15 +11,14 @@ public class Music : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		GameObject playerObject = GameObject.FindGameObjectWithTag("Player");
-		var playerCharacterGO = playerObject.name;
-		switch (playerCharacterGO){
+		switch (playerObject.name){
 			case "pSphere1":
 				AudioSource[] allAudioSourcesP = gameObject.GetComponents<AudioSource>();
  				foreach (AudioSource a in allAudioSourcesP) {
  					a.mute = true;
 					if(a.clip.name.Equals("ost_squish")){
 					source = a;
-					var soundobjs= Resources.LoadAll("Sounds/Music");
+					Resources.LoadAll("Sounds/Music");
 					source.mute = false;
 					}
 		 		}
@@ -30,7 +29,7 @@ public class Music : MonoBehaviour {
  					a.mute = true;
 					if(a.clip.name.Equals("ost_aniki")){
 					source = a;
-					var soundobjs= Resources.LoadAll("Sounds/Music");
+					Resources.LoadAll("Sounds/Music");
 					source.mute = false;
 					}
 		 		}
