@@ -11,8 +11,8 @@ public class skier : MonoBehaviour {
 	void Update () {
 		if( gameObject.tag == "Player")
 		{
-			MeshCollider frostyCollider = gameObject.GetComponent<MeshCollider>(); 
-			frostyCollider.enabled = false;
+			MeshCollider meshCollider = gameObject.GetComponent<MeshCollider>(); 
+			meshCollider.enabled = false;
 			CapsuleCollider characterCollider = gameObject.GetComponent<CapsuleCollider>(); 
 			characterCollider.enabled = true;
 		}
