@@ -25,8 +25,8 @@ public class gamecontroller_script : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(Input.GetKeyDown("space")){
-			var generateRandomChunk = Mathf.Round(Random.Range(0,allChunks.Length));
-			var randomChunk = allChunks[(int) generateRandomChunk]; 
+			var randomChunkIndex = Mathf.Round(Random.Range(0,allChunks.Length));
+			var randomChunk = allChunks[(int) randomChunkIndex]; 
 			GenerateTerrainChunk(randomChunk);
 		}
 		if(Input.GetKeyDown("backspace")){
@@ -84,8 +84,8 @@ public class gamecontroller_script : MonoBehaviour {
 		boundaryHit=true;
 	}
 	if(boundaryHit){
-		 var generateRandomChunk = Mathf.Round(Random.Range(0,allChunks.Length));
-		 var randomChunk = allChunks[(int) generateRandomChunk];
+		 var randomChunkIndex = Mathf.Round(Random.Range(0,allChunks.Length));
+		 var randomChunk = allChunks[(int) randomChunkIndex];
 		 GenerateTerrainChunk(randomChunk);
 		 if(liveChunks.Count>=5){
 		 DestroyTerrainChunk();
